@@ -159,6 +159,10 @@ public class TicTacToeController : MonoBehaviour
                 g_tempObject.GetComponent<UISprite>().color = Color.green;
                 g_tempObject.GetComponent<BoxCollider>().enabled = false;
             }
+            else
+            {
+                ComputerFreeMove();
+            }
         }
         else
         {
@@ -213,6 +217,10 @@ public class TicTacToeController : MonoBehaviour
                 g_tempObject.GetComponent<UISprite>().color = Color.green;
                 g_tempObject.GetComponent<BoxCollider>().enabled = false;
             }
+            else
+            {
+                ComputerFreeMove();
+            }
         }
     }
 
@@ -231,6 +239,50 @@ public class TicTacToeController : MonoBehaviour
         {
             
         }
-        
+        // No plan is written for this round, so the computer takes a free square.
+        ComputerFreeMove();
+    }
+    
+    /// <summary>
+    /// Where no plan above gives the computer a move, it takes a free square: one that completes a line
+    /// of its own green squares, else one that blocks a line of red ones, else the first free one.
+    /// </summary>
+    void ComputerFreeMove()
+    {
+        int i_block = FindLineToFill(Color.green);
+        if(i_block < 0)
+            i_block = FindLineToFill(Color.red);
+        if(i_block < 0)
+            i_block = list_boolBlocks.IndexOf(false);
+        if(i_block < 0)
+            return;
+        g_tempObject = list_blocks[i_block];
+        list_boolBlocks[i_block] = true;
+        g_tempObject.GetComponent<UISprite>().color = Color.green;
+        g_tempObject.GetComponent<BoxCollider>().enabled = false;
+    }
+    
+    /// <summary>
+    /// The free square of a row, column or diagonal whose other two squares have this colour, or -1.
+    /// </summary>
+    int FindLineToFill(Color color)
+    {
+        int[,] lines = { {0,1,2}, {3,4,5}, {6,7,8}, {0,3,6}, {1,4,7}, {2,5,8}, {0,4,8}, {2,4,6} };
+        for(int i = 0; i < 8; i++)
+        {
+            int i_free = -1;
+            int i_count = 0;
+            for(int j = 0; j < 3; j++)
+            {
+                int i_square = lines[i, j];
+                if(!list_boolBlocks[i_square])
+                    i_free = i_square;
+                else if(list_blocks[i_square].GetComponent<UISprite>().color == color)
+                    i_count++;
+            }
+            if(i_count == 2 && i_free >= 0)
+                return i_free;
+        }
+        return -1;
     }
 }

@@ -117,7 +117,7 @@ public class Waypoint2 : MonoBehaviour {
 		//Stops the animal from moving at the same rate.
 		//decelerates;
 		currentSpeed = currentSpeed * inertia;
-		transform.Translate(0,0,Time.deltaTime * currentSpeed);
+		transform.Translate(0,0,-Time.deltaTime * currentSpeed);
 		//Stops the animal from moving entierly.
 		//a timer to wait before moving again
 		if (currentSpeed <= minSpeed)
