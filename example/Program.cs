@@ -18,10 +18,12 @@ public static class Host
 
 	public static void Main(string[] args)
 	{
-		Engine.LoadScene(args.Length > 0 ? args[0] : "MainMenu");
+		Start(args.Length > 0 ? args[0] : "MainMenu");
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null) Run(line);
 	}
+
+	public static void Start(string scene) { Engine.LoadScene(scene); }
 
 	static Host()
 	{
@@ -225,7 +227,7 @@ public static class Host
 		Box(Make("Water", 0, 0, -15), "water", true, 6, 2, 6);
 		Box(Make("Chest", 10, 0, 10), "chest", true, 2, 2, 2);
 		Box(Make("StopMarker", -10, 0, 0), "Untagged", true, 2, 2, 2).gameObject.AddComponent<StopAnimal>();
-		Box(Make("StopCollider", 25, 0, -20), "stopcollider", false, 2, 4, 10);
+		Box(Make("StopCollider", -25, 0, 0), "stopcollider", false, 2, 4, 10);
 		Box(Make("Tree", 0, 0, 5), "Untagged", true, 2, 20, 2);
 		Box(Make("Wall", 0, 0, -60), "Untagged", false, 120, 10, 1);
 		Box(Make("Wall", 0, 0, 30 * missions + 30), "Untagged", false, 120, 10, 1);
