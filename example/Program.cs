@@ -60,6 +60,7 @@ public static class Host
 				case "drag": Gesture("OnDrag", new DragGesture { TotalMove = new Vector2(float.Parse(w[1]), float.Parse(w[2])) }, w.Length > 3 ? int.Parse(w[3]) : 1); break;
 				case "pinch": Gesture("OnPinch", new PinchGesture { Delta = float.Parse(w[1]) }, w.Length > 2 ? int.Parse(w[2]) : 1); break;
 				case "show": Show(); break;
+				case "": break;
 				default: Console.WriteLine("lines: frames N, send OBJECT METHOD, click OBJECT, key Escape, drag X Y [N], pinch D [N], show"); break;
 			}
 		}

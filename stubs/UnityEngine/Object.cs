@@ -22,7 +22,6 @@ namespace UnityEngine
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return o != null; }
-		public override string ToString() { return name; }
 
 		public static void Destroy(Object obj, float t = 0f)
 		{

@@ -14,7 +14,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; } = 0.02f;
-		public static float time { get { return (float)Engine.s_time; } }
 	}
 
 	public static class Random
