@@ -142,6 +142,15 @@ public static class Host
 		return box;
 	}
 
+	// An animal's body: a box, a rigidbody and its animations.
+	static GameObject Body(GameObject g, string tag)
+	{
+		Box(g, tag, false);
+		g.AddComponent<Rigidbody>();
+		g.AddComponent<Animation>();
+		return g;
+	}
+
 	static GameObject MainCamera(float x, float y, float z)
 	{
 		GameObject camera = Make("Main Camera", x, y, z);
@@ -213,10 +222,7 @@ public static class Host
 		foreach (string entry in s_animals)
 		{
 			string[] animal = entry.Split(' ');
-			GameObject g = Make(Capitalised(animal[0]), 0, 0, 0, animals, false);
-			Box(g, "animal", false);
-			g.AddComponent<Rigidbody>();
-			g.AddComponent<Animation>();
+			GameObject g = Body(Make(Capitalised(animal[0]), 0, 0, 0, animals, false), "animal");
 			AnimalChosen chosen = g.AddComponent<AnimalChosen>();
 			chosen.s_animationOnIdle = "idle";
 			chosen.s_animationWalk = "walk";
@@ -244,10 +250,7 @@ public static class Host
 	{
 		GameObject path = Make(name, x, 0, 0, waypoints);
 		for (int i = 1; i <= 3; i++) Box(Make(name + i, x + (i == 2 ? 8 : 0), 0, i == 3 ? 0 : 8, path), "waypoint", true);
-		GameObject walker = Make(name, x - 2, 0, -2);
-		Box(walker, "Untagged", false);
-		walker.AddComponent<Rigidbody>();
-		walker.AddComponent<Animation>();
+		GameObject walker = Body(Make(name, x - 2, 0, -2), "Untagged");
 		AnimalAnimations animations = walker.AddComponent<AnimalAnimations>();
 		animations.animationPlayOnStop = "idle";
 		animations.animationPlayOnWalk = "walk";
@@ -261,10 +264,7 @@ public static class Host
 		tutorial.g_HandObject.AddComponent<UISprite>();
 		tutorial.myAtlases = new[] { Make("GameAtlas").AddComponent<UIAtlas>(), Make("HandAtlas").AddComponent<UIAtlas>() };
 		tutorial.ui_task = Label("TaskLabel", "Turn the camera By Swiping Left and Right!");
-		GameObject elephant = Make("Elephant");
-		Box(elephant, "animal", false);
-		elephant.AddComponent<Rigidbody>();
-		elephant.AddComponent<Animation>();
+		GameObject elephant = Body(Make("Elephant"), "animal");
 		GameObject camera = MainCamera(0, 5, -10);
 		camera.AddComponent<SmoothFollow1>().target = elephant.transform;
 		camera.AddComponent<Rigidbody>();
