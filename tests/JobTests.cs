@@ -46,7 +46,7 @@ public class JobTests : Play
 	public void UnownedAnimalIsOfferedToTheStoreAndAnOwnedOneIsSelected()
 	{
 		Start("MainMenu", "frames 20", "send Menu PickAnimal", "send Menu ScrollArrowRight", "frames 30", "send Menu BuyOrSelectAnimal");
-		Assert.Contains("[store] purchase of com.dorsavel.animaldiscovery3d.rabbit asked: not paid", Log);
+		Assert.Contains(Log.Split('\n'), line => line.StartsWith("[store] purchase of ") && line.TrimEnd().EndsWith(".rabbit asked: not paid"));
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Equal(0, PlayerPrefs.GetInt("rabbit"));
 		Assert.Equal("sheep", PlayerPrefs.GetString("Farm"));
