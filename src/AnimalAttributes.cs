@@ -25,6 +25,7 @@ public class AnimalAttributes : MonoBehaviour
 	private float fl_hungerValue;
 	private float scale;
 	private float fl_timeRemainingForTask;
+	public float fl_timeForEachTask = 120f;
 	private float fl_DistanceToTravel;
 	public float fl_distance;
 	private bool b_finishedLevel;
@@ -70,6 +71,7 @@ public class AnimalAttributes : MonoBehaviour
 		fl_hungerValue = 100;
 		// Thirst starts at 75 on every load; it is not read from saved data.
 		fl_thirstValue = 75;
+		fl_timeRemainingForTask = fl_timeForEachTask;
 		// The hunger value set just above is replaced by whatever the bar currently holds.
 		fl_hungerValue = g_hungerBar.GetComponent<EnergyBar>().valueCurrent;
 		g_hungerBar.GetComponent<EnergyBar>().valueCurrent = (int)fl_hungerValue;
@@ -568,6 +570,7 @@ public class AnimalAttributes : MonoBehaviour
 		i_age++;
 		PlayerPrefs.SetInt(gameObject.name + "age", i_age);
 		UpdateCameraDistance();
+		scale += 0.025f;
 		UpdateScale();
 	}
 	
@@ -588,10 +591,8 @@ public class AnimalAttributes : MonoBehaviour
 			ui_ageLabel.text = Language.Get("AGE_TEXT") + ": " +  i_age.ToString();
         }
 		
-		//Increase the scale and save it
-		scale += 0.025f;
+		//Apply the scale and save it
 		transform.localScale = new Vector3(scale, scale, scale);
-		// Awake calls this too, so every load also adds one step of growth.
 		PlayerPrefs.SetFloat(gameObject.name + "size", scale);
 	}
 	
@@ -764,6 +765,7 @@ public class AnimalAttributes : MonoBehaviour
 	{
 		b_finishedLevel = false;
 		i_missions = tasknumber;
+		fl_timeRemainingForTask = fl_timeForEachTask;
 		// The age goes up before the next objective is set up, so the camera and scale grow once
 		// per finished mission.
 		UpdateAge();
@@ -793,9 +795,10 @@ public class AnimalAttributes : MonoBehaviour
 	 * **************************************/
 	private void UpdateTime()
 	{
-		// The countdown drops by the frame time on every Update and on each mission change. It is
-		// shown rounded to whole seconds.
+		// The countdown starts again at fl_timeForEachTask with each mission, drops by the frame
+		// time on every Update and stops at zero. It is shown rounded to whole seconds.
 		fl_timeRemainingForTask -= Time.deltaTime;
+		if(fl_timeRemainingForTask < 0){fl_timeRemainingForTask = 0;}
 		g_timerLabel.text = "Time Left: " + fl_timeRemainingForTask.ToString("f0");
 	}
 

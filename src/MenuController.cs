@@ -230,8 +230,8 @@ public class MenuController : MonoBehaviour {
             if (currTime > 18){
                 y = (24 - (currTime - 18));
             }else if (currTime == 18){
-                // At any minute during hour 18 the delay is 0, so the reminder is due at once.
-                y = 0;
+                // During hour 18 this evening's 18:00 has passed, so the reminder goes to tomorrow's.
+                y = 24;
             }else{
                 // Before 18:00 the count runs to this evening. At 9:45 it gives 9 hours, so the
                 // reminder lands near 18:45.
@@ -300,11 +300,11 @@ public class MenuController : MonoBehaviour {
         yield return new WaitForSeconds(0.1f);
 
         // The animal carousel is a copy of all_Animals and stays inactive until PickAnimal shows
-        // it. g_animals is null until this point, so startLooking is only set after the clone is
-        // assigned.
+        // it, or shows at once if PickAnimal came before it was built. g_animals is null until this
+        // point, so startLooking is only set after the clone is assigned.
         GameObject clone = Instantiate(all_Animals, all_Animals.transform.position, all_Animals.transform.rotation) as GameObject;
         
-        clone.SetActive(false);
+        clone.SetActive(isPicking);
         
         g_animals = clone;
 
@@ -529,19 +529,19 @@ public class MenuController : MonoBehaviour {
 
     /// <summary>
     /// This reads currentAnimalChosen.name, which Update sets only after the carousel has centred
-    /// an object. The buttons are set here from the last known animal, and the Update refresh then
-    /// corrects them.
+    /// an object. The buttons are set here from the last known animal, if any, and the Update
+    /// refresh then corrects them.
     /// </summary>
     public void PickAnimal() {
         print("PickAnimal");
         LoadPlayerPrefs();
         print("PickAnimal / is Picking true");
         isPicking = true;
-        if (PlayerPrefs.GetInt(currentAnimalChosen.name) == 0) {
+        if (currentAnimalChosen != null && PlayerPrefs.GetInt(currentAnimalChosen.name) == 0) {
             buyAnimalButton.SetActive (true);
 			selectAnimalButton.SetActive (false);
 		}
-		else {
+		else if (currentAnimalChosen != null) {
             buyAnimalButton.SetActive (false);
 			selectAnimalButton.SetActive (true);
 		}

@@ -75,9 +75,10 @@ public class SmoothFollow : MonoBehaviour {
 			
 			timeToResetHeight += Time.deltaTime;
 			// After two seconds free of contact, ResetCam lowers height at 6 units per second
-			// until it drops below tempHeight.
+			// until it drops below tempHeight. One still lowering is stopped first.
 			if (timeToResetHeight > 2)
 			{			
+				StopCoroutine("ResetCam");
 				StartCoroutine("ResetCam");
 				timeToResetHeight = 0;
 			}				

@@ -40,6 +40,8 @@ public class JobTests : Play
 		Do("send Menu ClosePickingAnimalScreen");
 		Assert.False(Shown("AllAnimals(Clone)") || Shown("AnimalCategory") || Shown("Left"));
 		Assert.True(Shown("PickAnimal") && Shown("Farm"));
+		Start("MainMenu", "send Menu PickAnimal", "frames 20");
+		Assert.True(Shown("AllAnimals(Clone)") && Shown("Left") && Shown("Select"));
 	}
 
 	[Fact]
@@ -140,6 +142,7 @@ public class JobTests : Play
 		Assert.Equal("Mission 62", Text("TaskLabel"));
 		Assert.Equal("Age: 0", Text("AgeLabel"));
 		Assert.Equal("Distance to target: 30", Text("DistanceLabel"));
+		Assert.Equal("Time Left: 120", Text("TimeLabel"));
 		Assert.Equal(new Vector3(0, 3, 30), Find("Arrow(Clone)").transform.position);
 		Assert.Equal(99, Find("HungerBar").GetComponent<EnergyBar>().valueCurrent);
 		Assert.Equal(74, Find("ThirstBar").GetComponent<EnergyBar>().valueCurrent);
@@ -193,12 +196,12 @@ public class JobTests : Play
 		Assert.Equal(new Vector3(0, 3, 60), Find("Arrow(Clone)").transform.position);
 		Assert.InRange(Find("ThirstBar").GetComponent<EnergyBar>().valueCurrent, 99, 100);
 		Assert.Equal(5.025f, Camera.main.GetComponent<SmoothFollow>().height, 3);
-		Assert.Equal(1.05f, Player.localScale.x, 3);
+		Assert.Equal(1.025f, Player.localScale.x, 3);
 		Assert.Equal(2, PlayerPrefs.GetInt("Sheeplevel"));
 		PlayFromMenu("Farm");
 		Assert.Equal("Mission 8", Text("TaskLabel"));
 		Assert.Equal("Age: 1", Text("AgeLabel"));
-		Assert.Equal(1.075f, Player.localScale.x, 3);
+		Assert.Equal(1.025f, Player.localScale.x, 3);
 	}
 
 	[Fact]

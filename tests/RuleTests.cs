@@ -93,7 +93,7 @@ public class RuleTests : Play
 	public void ReminderIsScheduledOncePerDayForTheNextSixPm()
 	{
 		int hour = DateTime.Now.Hour;
-		int hours = hour > 18 ? 24 - (hour - 18) : 18 - hour;
+		int hours = hour >= 18 ? 24 - (hour - 18) : 18 - hour;
 		Start("MainMenu", "frames 1");
 		Assert.Contains("[notification in " + hours * 3600 + " s] We miss you: ", Log);
 		Start("MainMenu", "frames 1");
@@ -126,7 +126,7 @@ public class RuleTests : Play
 	[Fact]
 	public void TicTacToeFollowsItsPlansThenCompletesBlocksOrTakesTheFirstFreeSquare()
 	{
-		foreach (string game in new[] { "4 1:0 7", "0 8 2:4 5 3", "4 8 3:0 5 1" })
+		foreach (string game in new[] { "4 1:0 7", "0 8 2:4 5 3", "4 8 3:0 5 1", "1 2:4 0" })
 		{
 			Start("TicTacToe");
 			foreach (string square in game.Split(':')[0].Split(' ')) Do("click " + square);
