@@ -25,7 +25,7 @@ public class AnimalAttributes : MonoBehaviour
 	private float fl_hungerValue;
 	private float scale;
 	private float fl_timeRemainingForTask;
-	public float fl_timeForEachTask = 120f;
+	private float fl_timeForEachTask = 120f;
 	private float fl_DistanceToTravel;
 	public float fl_distance;
 	private bool b_finishedLevel;
