@@ -120,9 +120,9 @@ public class AnimalAttributes : MonoBehaviour
 		else
 		{
 			// The prehistoric scene uses age/7.5. At age 15 that adds 2 per call.
-			GameObject.Find("Main Camera").GetComponent<SmoothFollow>().height = Camera.main.GetComponent<SmoothFollow>().height + (float)(i_age/7.5f);
-			GameObject.Find("Main Camera").GetComponent<SmoothFollow>().tempHeight = Camera.main.GetComponent<SmoothFollow>().tempHeight + (float)(i_age/7.5f);
-			GameObject.Find("Main Camera").GetComponent<SmoothFollow>().distance = Camera.main.GetComponent<SmoothFollow>().distance + (float)(i_age/7.5f);
+			GameObject.Find("Main Camera").GetComponent<SmoothFollow>().height = Camera.main.GetComponent<SmoothFollow>().height + i_age/7.5f;
+			GameObject.Find("Main Camera").GetComponent<SmoothFollow>().tempHeight = Camera.main.GetComponent<SmoothFollow>().tempHeight + i_age/7.5f;
+			GameObject.Find("Main Camera").GetComponent<SmoothFollow>().distance = Camera.main.GetComponent<SmoothFollow>().distance + i_age/7.5f;
 		}
 	}
 	
