@@ -218,7 +218,6 @@ public class AnimalAttributes : MonoBehaviour
 	{
 		// Diet comes from the single-letter type on AnimalChosen: "c" carnivore, "h" herbivore,
 		// "o" omnivore. Any other letter leaves s_animalType unchanged.
-		string character = gameObject.name[gameObject.name.Length -1].ToString();
 		if(GetComponent<AnimalChosen>().s_animalType == "c") {s_animalType = "carnivore";}
 		if(GetComponent<AnimalChosen>().s_animalType == "h") {s_animalType = "herbivore";}
 		if(GetComponent<AnimalChosen>().s_animalType == "o") {s_animalType = "omnivore";}
@@ -310,7 +309,6 @@ public class AnimalAttributes : MonoBehaviour
 		// the ray goes straight ahead from the animal.
 		if(Physics.Raycast(transform.position + rayOffset, transform.forward + rayOffset, out hit))
 		{
-			float distance  = hit.distance;
 			g_object = hit.transform.gameObject;
 			
 			// Walking stops only when a "stopcollider" is less than 4 units ahead. A ray that hits

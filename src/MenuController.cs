@@ -153,7 +153,6 @@ public class MenuController : MonoBehaviour {
             ui_currentFarmAnimal.text = theOutput;
         }
         else {
-            string x = PlayerPrefs.GetString("Farm");
             string theOutput = "Current Farm Animal: " + StringUpper(PlayerPrefs.GetString("Farm"));
             ui_currentFarmAnimal.text = theOutput;
         }
@@ -164,7 +163,6 @@ public class MenuController : MonoBehaviour {
             ui_currentForestAnimal.text = theOutput;
         }
         else {
-            string x = PlayerPrefs.GetString("Forest");
             string theOutput = "Current Forest Animal: " + StringUpper(PlayerPrefs.GetString("Forest"));
             ui_currentForestAnimal.text = theOutput;
         }
@@ -175,7 +173,6 @@ public class MenuController : MonoBehaviour {
             ui_currentDinoAnimal.text = theOutput;
         }
         else {
-            string x = PlayerPrefs.GetString("Prehistoric");
             string theOutput = "Current Dino Animal: " + StringUpper(PlayerPrefs.GetString("Prehistoric"));
             ui_currentDinoAnimal.text = theOutput;
         }
@@ -290,7 +287,7 @@ public class MenuController : MonoBehaviour {
         float percentageChance = UnityEngine.Random.Range(0, 100);
 
         if (percentageChance < 10) {
-            AndroidRateUsPopUp rate = AndroidRateUsPopUp.Create("Rate Us", "If you enjoy using Animal Discovery, please take a moment to rate it. Thanks for your support!", "https://play.google.com/store/apps/details?id=com.dorsavel.animaldiscovery3d");
+            AndroidRateUsPopUp.Create("Rate Us", "If you enjoy using Animal Discovery, please take a moment to rate it. Thanks for your support!", "https://play.google.com/store/apps/details?id=com.dorsavel.animaldiscovery3d");
 
         }
         #endregion
