@@ -89,8 +89,8 @@ public class Waypoint : MonoBehaviour {
 		//forcing the animal to look at the waypoint it is walking towards
 		if (waypoint && smoothRotation)
 		{
-			var yawRotation2 = Quaternion.LookRotation(waypoint.position - transform.position);
-			transform.rotation = Quaternion.Slerp(transform.rotation, yawRotation2, Time.deltaTime * rotationDamping);
+			var yawRotation = Quaternion.LookRotation(waypoint.position - transform.position);
+			transform.rotation = Quaternion.Slerp(transform.rotation, yawRotation, Time.deltaTime * rotationDamping);
 		}
 		//acceleration logic
 		currentSpeed = currentSpeed + (accel * accel);		

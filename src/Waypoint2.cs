@@ -88,8 +88,8 @@ public class Waypoint2 : MonoBehaviour {
 		{
 			// The look rotation is reversed and the step is along local -z, so the object's back
 			// faces the waypoint while it still moves toward it.
-			var yawRotation2 = Quaternion.LookRotation(-(waypoint.position - transform.position));
-			transform.rotation = Quaternion.Slerp(transform.rotation, yawRotation2, Time.deltaTime * rotationDamping);
+			var yawRotation = Quaternion.LookRotation(-(waypoint.position - transform.position));
+			transform.rotation = Quaternion.Slerp(transform.rotation, yawRotation, Time.deltaTime * rotationDamping);
 		}
 		//acceleration logic
 		currentSpeed = currentSpeed + (accel * accel);		
