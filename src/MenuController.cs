@@ -222,24 +222,24 @@ public class MenuController : MonoBehaviour {
             
             // Only the hour is used and the minutes are ignored, so the delay is in whole hours.
             int currTime = DateTime.Now.Hour;
-            int y;
+            int hoursLeft;
             // Get the hours left to 6 o'clock in the evening
             if (currTime > 18){
-                y = (24 - (currTime - 18));
+                hoursLeft = (24 - (currTime - 18));
             }else if (currTime == 18){
                 // During hour 18 this evening's 18:00 has passed, so the reminder goes to tomorrow's.
-                y = 24;
+                hoursLeft = 24;
             }else{
                 // Before 18:00 the count runs to this evening. At 9:45 it gives 9 hours, so the
                 // reminder lands near 18:45.
-                y = (18 - currTime);
+                hoursLeft = (18 - currTime);
             }
             
-            // The integer overload of Random.Range excludes the upper bound, so x is always a
-            // valid index from 0 to Length - 1.
-            int x = UnityEngine.Random.Range(0,localNotificationMessages.Length);
+            // The integer overload of Random.Range excludes the upper bound, so messageIndex is
+            // always a valid index from 0 to Length - 1.
+            int messageIndex = UnityEngine.Random.Range(0,localNotificationMessages.Length);
             // The last argument is the delay in seconds. A delay of 22 hours becomes 79200.
-            ELANManager.SendNotification("We miss you", localNotificationMessages[x], y * 3600);
+            ELANManager.SendNotification("We miss you", localNotificationMessages[messageIndex], hoursLeft * 3600);
             
             // The value is never read. Only the key's existence matters.
             PlayerPrefs.SetInt(theDate,1);
