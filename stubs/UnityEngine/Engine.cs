@@ -67,7 +67,7 @@ namespace UnityEngine
 			foreach (Coroutine c in s_coroutines.ToArray())
 			{
 				if (!c.m_owner || !c.m_owner.gameObject.activeInHierarchy) c.b_done = true;
-				if (!c.b_done && c.m_frame < s_frame && s_time >= c.m_resume && (c.m_waitFor == null || c.m_waitFor.b_done)) Advance(c);
+				if (!c.b_done && c.m_frame < s_frame && s_time >= c.m_resume) Advance(c);
 			}
 			s_coroutines.RemoveAll(c => c.b_done);
 			Broadcast("LateUpdate");
@@ -176,7 +176,6 @@ namespace UnityEngine
 			object current = c.m_routine.Current;
 			c.m_frame = s_frame;
 			c.m_resume = current is WaitForSeconds ? s_time + ((WaitForSeconds)current).m_seconds - 1e-6 : 0;
-			c.m_waitFor = current as Coroutine;
 		}
 	}
 }

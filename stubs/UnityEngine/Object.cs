@@ -192,7 +192,6 @@ namespace UnityEngine
 		internal IEnumerator m_routine;
 		internal double m_resume;
 		internal int m_frame;
-		internal Coroutine m_waitFor;
 		internal bool b_done;
 	}
 

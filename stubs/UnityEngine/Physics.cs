@@ -24,11 +24,11 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center = Vector3.zero, size = Vector3.one;
+		public Vector3 size = Vector3.one;
 
 		internal void Bounds(out Vector3 min, out Vector3 max)
 		{
-			Vector3 scale = transform.lossyScale, c = transform.position + Vector3.Scale(center, scale), s = Vector3.Scale(size, scale);
+			Vector3 c = transform.position, s = Vector3.Scale(size, transform.lossyScale);
 			Vector3 half = new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)) / 2;
 			min = c - half;
 			max = c + half;
@@ -37,7 +37,6 @@ namespace UnityEngine
 
 	public class Collision
 	{
-		public Collider collider;
 	}
 
 	public struct RaycastHit
@@ -117,8 +116,8 @@ namespace UnityEngine
 			}
 			else if (phase != "Stay")
 			{
-				pair.Item1.gameObject.SendMessage("OnCollision" + phase, new Collision { collider = pair.Item2 }, SendMessageOptions.DontRequireReceiver);
-				pair.Item2.gameObject.SendMessage("OnCollision" + phase, new Collision { collider = pair.Item1 }, SendMessageOptions.DontRequireReceiver);
+				pair.Item1.gameObject.SendMessage("OnCollision" + phase, new Collision(), SendMessageOptions.DontRequireReceiver);
+				pair.Item2.gameObject.SendMessage("OnCollision" + phase, new Collision(), SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}

@@ -22,7 +22,6 @@ namespace UnityEngine
 		public static int seed { set { s_random = new System.Random(value); } }
 		// The upper bound is left out.
 		public static int Range(int min, int max) { return max > min ? s_random.Next(min, max) : min; }
-		public static float Range(float min, float max) { return min + (float)s_random.NextDouble() * (max - min); }
 	}
 
 	public static class Debug
